@@ -1,0 +1,118 @@
+using UnityEngine;
+using Invector;
+
+public class LionControlle : MonoBehaviour {
+
+	private GameObject playerTransform;
+	private Vector3 playerPosition;
+	Animator anim;
+
+	public float attackDistance = 2f;
+	public string walkORrun;
+	private bool caniWalk;
+	public int distance;
+	
+	private NavMeshAgent nav;
+	public int health;
+	private bool healthCheck;
+	private bool animCheck;
+    private bool animCheck2;
+	public float doDamage;
+	public bool showObj;
+
+	// Use this for initialization
+	void Start () {
+		anim = GetComponent<Animator>();
+		nav = GetComponent<NavMeshAgent>();
+		playerTransform = GameObject.FindGameObjectWithTag("Player"); 
+
+		healthCheck = caniWalk = false;
+        animCheck2 = animCheck = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		playerPosition = playerTransform.transform.position;
+
+
+        if (Vector3.Distance(playerPosition, transform.position) < distance && caniWalk == false && animCheck2==false)
+        {
+             if (showObj)
+             {
+                showObj = false;
+                Invoke("Method2", 1f);
+             }
+
+
+            anim.SetBool("run", true);
+            anim.SetBool("attack", false);
+            caniWalk = true;
+        }
+        if (caniWalk)
+        {
+           
+            nav.Resume();
+            nav.SetDestination(playerTransform.transform.position);
+
+        }
+			
+		if(Vector3.Distance(playerPosition , transform.position) < attackDistance && animCheck == false)
+		{
+			 anim.SetBool ("run", false);
+			 anim.SetBool ("attack", true);
+			 transform.LookAt(playerTransform.transform.position);
+			 nav.Stop();
+			 caniWalk = false;
+			ReducePlayerHealth();
+		}
+
+		if(health < 1)
+		{
+			animCheck = true;
+             animCheck = true;
+            caniWalk = false;
+			healthCheck =true;
+			anim.SetBool("run", false);
+			anim.SetBool ("attack", false);
+            anim.SetTrigger("dead");
+            gameObject.tag = "Untagged";
+			
+
+			GetComponent<LionControlle>().enabled = false;
+		
+			GetComponent<SphereCollider>().enabled = false;
+			
+				GetComponent<NavMeshAgent>().enabled = false;
+                
+                GameObject.Find("Canvas").GetComponent<TaskCounter>().CompTask();
+
+		}
+	}
+
+
+
+    void GameWin()
+    {
+        gameObject.tag = "Untagged";
+    }
+
+    void Method()
+    {
+        GameObject.Find("Canvas").GetComponent<GameStates>().LevelFail();
+    }
+
+	public void ReduceHealth()
+	{
+		health -=20;
+	}
+
+	public void ReducePlayerHealth()
+	{
+		if(playerTransform.GetComponent<vThirdPersonMotor>() != null)
+		{
+            playerTransform.GetComponent<vThirdPersonMotor>().currentHealth -= doDamage;
+
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class PickWeapon : MonoBehaviour {
+	public GameObject WeaponPickBtn;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void OnTriggerEnter(Collider trig)
+	{
+		if(trig.gameObject.transform.root.tag == "Player")
+		{
+            
+			print("Utha Le");
+			WeaponPickBtn.SetActive(true);
+		}
+	}
+
+	public void OnTriggerExit(Collider trag)
+	{
+		if(trag.gameObject.transform.root.tag == "Player")
+		{
+            
+			print("Chal Bhaag Ja");
+			WeaponPickBtn.SetActive(false);
+		}
+	}
+}
