@@ -1,0 +1,2 @@
+// Stand-in for DOTween (DG.Tweening): the scripts import it and call nothing in it.
+namespace DG.Tweening { }
