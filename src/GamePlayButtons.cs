@@ -29,13 +29,13 @@ public class GamePlayButtons : MonoBehaviour {
 
 	void Start()
 	{
-		Time.timeScale = 0f;
 		if(Application.loadedLevel==6 || Application.loadedLevel==10)
 		{
 			Invoke("CamDel",5f);
 		}
 		else
 		{
+			Time.timeScale = 0f;
 			ObjectivePanel.SetActive(true);
 		}
 	}
@@ -133,6 +133,7 @@ public class GamePlayButtons : MonoBehaviour {
 	void CamDel()
 	{
 		CamDummy.SetActive(false);
+		Time.timeScale = 0f;
 		ObjectivePanel.SetActive(true);
 	}
 

@@ -77,7 +77,7 @@ void Awake()
         {
             Debug.Log("BuyProductID FAIL. Not initialized.");
 
-            if (SceneManager.GetActiveScene().buildIndex == 3)
+            if (SceneManager.GetActiveScene().name == "MainMenu")
             {
                 GameObject.FindGameObjectWithTag("MainMenu").GetComponent<MainMenu>().PurchasesNotInitialized();
             }
@@ -104,7 +104,7 @@ void Awake()
         {
             PlayerPrefs.SetInt("ShowAds", 1);
 
-            if (SceneManager.GetActiveScene().buildIndex == 3)
+            if (SceneManager.GetActiveScene().name == "MainMenu")
             {
                 GameObject.FindGameObjectWithTag("MainMenu").GetComponent<MainMenu>().PurchasesSuccessfull();
             }
@@ -122,7 +122,7 @@ void Awake()
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
-        if (SceneManager.GetActiveScene().buildIndex == 3)
+        if (SceneManager.GetActiveScene().name == "MainMenu")
         {
             GameObject.FindGameObjectWithTag("MainMenu").GetComponent<MainMenu>().PurchasesNotInitialized();
         }

@@ -102,6 +102,11 @@ public class LionControlle : MonoBehaviour {
         GameObject.Find("Canvas").GetComponent<GameStates>().LevelFail();
     }
 
+    void Method2()
+    {
+        GameObject.Find("Canvas").GetComponent<GamePlayButtons>().ObjectivePanel.SetActive(true);
+    }
+
 	public void ReduceHealth()
 	{
 		health -=20;

@@ -32,4 +32,11 @@ public class PickWeapon : MonoBehaviour {
 			WeaponPickBtn.SetActive(false);
 		}
 	}
+
+	public void PickBtn()
+	{
+		GameManager.Instance.haveweapon = 1;
+		WeaponPickBtn.SetActive(false);
+		gameObject.SetActive(false);
+	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 public class MenuTests : Play
@@ -38,5 +39,26 @@ public class MenuTests : Play
 
 		Run("send MainMenu PlayBtn");
 		Assert.Equal("LevelsScene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void NoAdsPurchaseIsDeclinedByTheStoreAndAPaidOneTurnsAdsOff()
+	{
+		Run("wait 3.1");
+		Assert.True(Obj("purchasesButton").activeSelf);
+		Run("send MainMenu ShowBuyAds", "send MainMenu Yes");
+		Assert.Contains("store purchase buynoads declined", Screen);
+		Assert.True(Obj("noAds").activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("ShowAds"));
+
+		var paid = new Product(new ProductDefinition(IAPManager.productNoAds, ProductType.NonConsumable), true);
+		Assert.Equal(PurchaseProcessingResult.Complete, IAPManager.instance.ProcessPurchase(new PurchaseEventArgs(paid)));
+		Assert.Equal(1, PlayerPrefs.GetInt("ShowAds"));
+		Assert.False(Obj("purchasesButton").activeSelf);
+		Assert.Contains("ad AdMob banner hidden", Screen);
+		Assert.True(Obj("yesAds").activeSelf);
+		Assert.False(Obj("noAds").activeSelf);
+		Run("send MainMenu Ok");
+		Assert.False(Obj("yesAds").activeSelf || Obj("noAds").activeSelf || Obj("buyAds").activeSelf);
 	}
 }

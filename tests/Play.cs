@@ -32,7 +32,7 @@ public abstract class Play
 	// From the splash through the main menu and the level select into a level, its objective shown.
 	protected void ToLevel(int level)
 	{
-		Run("wait 3", "send MainMenu PlayBtn", "send Levels Level" + level, "wait 5");
+		Run("wait 3", "send MainMenu PlayBtn", "send Levels Level" + level, "wait 5.1");
 		Assert.Equal("Level" + level, Application.loadedLevelName);
 	}
 }
