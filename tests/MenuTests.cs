@@ -1,5 +1,7 @@
+using System.Linq;
 using UnityEngine;
-using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using ChartboostSDK;
 using Xunit;
 
 public class MenuTests : Play
@@ -51,8 +53,7 @@ public class MenuTests : Play
 		Assert.True(Obj("noAds").activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("ShowAds"));
 
-		var paid = new Product(new ProductDefinition(IAPManager.productNoAds, ProductType.NonConsumable), true);
-		Assert.Equal(PurchaseProcessingResult.Complete, IAPManager.instance.ProcessPurchase(new PurchaseEventArgs(paid)));
+		Buy();
 		Assert.Equal(1, PlayerPrefs.GetInt("ShowAds"));
 		Assert.False(Obj("purchasesButton").activeSelf);
 		Assert.Contains("ad AdMob banner hidden", Screen);
@@ -60,5 +61,55 @@ public class MenuTests : Play
 		Assert.False(Obj("noAds").activeSelf);
 		Run("send MainMenu Ok");
 		Assert.False(Obj("yesAds").activeSelf || Obj("noAds").activeSelf || Obj("buyAds").activeSelf);
+	}
+
+	[Fact]
+	public void LeavingTheLevelSelectShowsUnityAdsAdMobThenChartboostAndNoAdOnceBought()
+	{
+		if (Chartboost.hasInterstitial(CBLocation.Default)) Chartboost.showInterstitial(CBLocation.Default);
+		LevelsSceneScript.Counter = 0;
+		Run("wait 3.1");
+		for (int i = 0; i < 6; i++) Run("send MainMenu PlayBtn", "wait 0.1", "send Levels Back", "wait 5.1");
+		Assert.Equal(new[] { "ad Unity Ads", "ad AdMob interstitial", "ad Chartboost interstitial cached",
+			"ad Unity Ads", "ad AdMob interstitial", "ad Chartboost interstitial" }, Ads());
+		// The banner shows at each of the main menu's seven starts and the level select's six.
+		Assert.Equal(13, Screen.Split("ad AdMob banner shown").Length - 1);
+
+		Buy();
+		int bought = Screen.Length;
+		Run("send MainMenu PlayBtn", "wait 0.1", "send Levels Back", "wait 5.1", "wait 0.1");
+		Assert.Empty(Ads(bought));
+		Assert.DoesNotContain("banner shown", Screen.Substring(bought));
+		Assert.Contains("banner hidden", Screen.Substring(bought));
+	}
+
+	[Fact]
+	public void LevelSelectOpensLevelsUpToTheSavedProgress()
+	{
+		PlayerPrefs.SetInt("opl", 2);
+		Run("wait 3.1", "send MainMenu PlayBtn", "wait 0.1");
+		var levels = Obj("Levels").GetComponent<LevelsSceneScript>().levels;
+		Assert.All(levels.Take(3), l => Assert.True(l.GetComponent<Button>().interactable));
+		Assert.All(levels.Take(3), l => Assert.False(l.transform.FindChild("Lock").GetComponent<Image>().enabled));
+		Assert.All(levels.Skip(3), l => Assert.True(l.transform.FindChild("Lock").GetComponent<Image>().enabled));
+
+		Run("send Levels Level3", "wait 4.9");
+		Assert.True(Obj("Loading").activeSelf);
+		Run("wait 0.2");
+		Assert.Equal("Level3", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void LevelSelectGoesBackAfterFiveSecondsOrAtEscapeAndRClearsProgress()
+	{
+		PlayerPrefs.SetInt("opl", 2);
+		Run("wait 3.1", "send MainMenu PlayBtn", "send Levels Back", "wait 4.9");
+		Assert.True(Obj("Loading").activeSelf);
+		Run("wait 0.2");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Run("send MainMenu PlayBtn", "key R");
+		Assert.Equal(0, PlayerPrefs.GetInt("opl"));
+		Run("key Escape");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 }

@@ -1,5 +1,7 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,5 +36,18 @@ public abstract class Play
 	{
 		Run("wait 3", "send MainMenu PlayBtn", "send Levels Level" + level, "wait 5.1");
 		Assert.Equal("Level" + level, Application.loadedLevelName);
+	}
+
+	// The screen's ad lines from the given point on, banners left out.
+	protected string[] Ads(int from = 0)
+	{
+		return Screen.Substring(from).Split('\n').Where(l => l.StartsWith("ad ") && !l.Contains("banner")).ToArray();
+	}
+
+	// A paid purchase, as only a test's own call can play it.
+	protected static void Buy()
+	{
+		var product = new Product(new ProductDefinition(IAPManager.productNoAds, ProductType.NonConsumable), true);
+		IAPManager.instance.ProcessPurchase(new PurchaseEventArgs(product));
 	}
 }
