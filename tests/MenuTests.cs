@@ -68,10 +68,11 @@ public class MenuTests : Play
 	{
 		if (Chartboost.hasInterstitial(CBLocation.Default)) Chartboost.showInterstitial(CBLocation.Default);
 		LevelsSceneScript.Counter = 0;
+		int start = Screen.Length;
 		Run("wait 3.1");
 		for (int i = 0; i < 6; i++) Run("send MainMenu PlayBtn", "wait 0.1", "send Levels Back", "wait 5.1");
 		Assert.Equal(new[] { "ad Unity Ads", "ad AdMob interstitial", "ad Chartboost interstitial cached",
-			"ad Unity Ads", "ad AdMob interstitial", "ad Chartboost interstitial" }, Ads());
+			"ad Unity Ads", "ad AdMob interstitial", "ad Chartboost interstitial" }, Ads(start));
 		// The banner shows at each of the main menu's seven starts and the level select's six.
 		Assert.Equal(13, Screen.Split("ad AdMob banner shown").Length - 1);
 
