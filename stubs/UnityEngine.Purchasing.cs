@@ -5,10 +5,10 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum ProductType { Consumable, NonConsumable }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+	public enum PurchaseFailureReason { PaymentDeclined }
 
 	public interface IStoreListener
 	{
@@ -29,8 +29,7 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public readonly string id, storeSpecificId;
-		public readonly ProductType type;
-		public ProductDefinition(string id, ProductType type) { this.id = storeSpecificId = id; this.type = type; }
+		public ProductDefinition(string id) { this.id = storeSpecificId = id; }
 	}
 
 	public class Product
@@ -62,7 +61,7 @@ namespace UnityEngine.Purchasing
 	{
 		internal readonly List<Product> products = new List<Product>();
 		public static ConfigurationBuilder Instance(StandardPurchasingModule module) { return new ConfigurationBuilder(); }
-		public ConfigurationBuilder AddProduct(string id, ProductType type) { products.Add(new Product(new ProductDefinition(id, type), true)); return this; }
+		public ConfigurationBuilder AddProduct(string id, ProductType type) { products.Add(new Product(new ProductDefinition(id), true)); return this; }
 	}
 
 	public static class UnityPurchasing

@@ -28,8 +28,8 @@ namespace UnityEngine
 		class Routine { public MonoBehaviour owner; public IEnumerator it; public double due; public int frame; }
 
 		public static void AddScene(string name, Action build) { scenes.Add((name, build)); }
-		public static string SceneName(int index) { return scenes[index].name; }
-		public static int SceneIndex(string name) { return scenes.FindIndex(s => s.name == name); }
+		internal static string SceneName(int index) { return scenes[index].name; }
+		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.name == name); }
 
 		public static void Start()
 		{

@@ -47,7 +47,7 @@ public abstract class Play
 	// A paid purchase, as only a test's own call can play it.
 	protected static void Buy()
 	{
-		var product = new Product(new ProductDefinition(IAPManager.productNoAds, ProductType.NonConsumable), true);
+		var product = new Product(new ProductDefinition(IAPManager.productNoAds), true);
 		IAPManager.instance.ProcessPurchase(new PurchaseEventArgs(product));
 	}
 }
