@@ -179,9 +179,9 @@ namespace UnityEngine
 		// The player walks into an object's trigger.
 		public static void Touch(GameObject other)
 		{
-			var player = GameObject.FindWithTag("Player").GetComponent<Collider>();
+			var player = GameObject.FindWithTag("Player")?.GetComponent<Collider>();
 			var trigger = other.GetComponent<Collider>();
-			if (trigger == null || !Touching(player, trigger)) return;
+			if (player == null || trigger == null || !Touching(player, trigger)) return;
 			stays.Add((player, trigger));
 			Send(player.gameObject, "OnTriggerEnter", trigger);
 			Send(other, "OnTriggerEnter", player);
