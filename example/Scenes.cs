@@ -109,7 +109,6 @@ public static class Scenes
 		script.TaskMaterial = Obj("TaskMaterial", canvas, false);
 
 		var orgCam = Obj("OrgCam");
-		Add<Camera>(orgCam);
 		Add<CameraWaterScript>(orgCam);
 		script.OrgCam = orgCam;
 		script.DummyCam = Obj("DummyCam", active: false);
@@ -166,7 +165,6 @@ public static class Scenes
 		lionScript.distance = 10;
 		lionScript.health = 100;
 		lionScript.doDamage = 0.5f;
-		lionScript.walkORrun = "run";
 		lionScript.showObj = true;
 		Add<Animator>(lion);
 		Add<NavMeshAgent>(lion);
@@ -177,7 +175,6 @@ public static class Scenes
 		Add<PickWeapon>(weapon).WeaponPickBtn = Obj("WeaponPickBtn", canvas, false);
 
 		var environment = GameObject.Asset("Environment");
-		Add<Renderer>(environment);
 		Add<EnvironmentInstantiate>(Obj("EnvironmentSpawn")).Environment = environment;
 	}
 }
