@@ -13,10 +13,11 @@ public class TaskCounter : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// This stays true once reached, so Complete is queued again every frame afterwards.
+		// Once reached, Complete is queued once and the counter turns itself off.
 		if(TasksCompleted >= TasksToBe)
 		{
 			Invoke("Complete",1f);
+			enabled = false;
 		}
 		// Tasks are revealed when the count is exactly 1, or 2 in level 9. Nothing here hides them
 		// again.

@@ -173,6 +173,10 @@ public class LevelTests : Play
 		Assert.False(Obj("LevelCompPanel").activeSelf);
 		Run("wait 3.1");
 		Assert.True(Obj("LevelCompPanel").activeSelf);
+		// The level completes once: hidden, its panel stays hidden.
+		Obj("LevelCompPanel").SetActive(false);
+		Run("wait 3.1");
+		Assert.False(Obj("LevelCompPanel").activeSelf);
 	}
 
 	[Theory]
