@@ -164,7 +164,7 @@ public static class Scenes
 		var lionScript = Add<LionControlle>(lion);
 		lionScript.distance = 10;
 		lionScript.health = 100;
-		lionScript.doDamage = 0.5f;
+		lionScript.doDamage = 15f;
 		lionScript.showObj = true;
 		Add<Animator>(lion);
 		Add<NavMeshAgent>(lion);

@@ -116,7 +116,7 @@ public class LionControlle : MonoBehaviour {
 	{
 		if(playerTransform.GetComponent<vThirdPersonMotor>() != null)
 		{
-            playerTransform.GetComponent<vThirdPersonMotor>().currentHealth -= doDamage;
+            playerTransform.GetComponent<vThirdPersonMotor>().currentHealth -= doDamage * Time.deltaTime;
 
 		}
 	}

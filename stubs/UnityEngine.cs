@@ -433,6 +433,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1f;
+		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
 	}
 
 	public static class Debug

@@ -53,6 +53,10 @@ public class LevelTests : Play
 		Assert.True(lion.GetComponent<Animator>().parameters["attack"]);
 		Assert.True(player.currentHealth < 100);
 		Assert.True(Obj("ObjectivePanel").activeSelf);
+		// Its damage is a rate: a second in its reach takes doDamage, whatever the frame rate.
+		float health = player.currentHealth;
+		Run("wait 1");
+		Assert.Equal(health - lion.GetComponent<LionControlle>().doDamage, player.currentHealth, 2);
 		Run("send Canvas OKBtn", "wait 2");
 		Assert.False(Obj("ObjectivePanel").activeSelf);
 
