@@ -3,7 +3,7 @@ using Invector;
 
 public class LionControlle : MonoBehaviour {
 
-	private GameObject playerTransform;
+	private GameObject player;
 	private Vector3 playerPosition;
 	Animator anim;
 
@@ -24,7 +24,7 @@ public class LionControlle : MonoBehaviour {
 	void Start () {
 		anim = GetComponent<Animator>();
 		nav = GetComponent<NavMeshAgent>();
-		playerTransform = GameObject.FindGameObjectWithTag("Player"); 
+		player = GameObject.FindGameObjectWithTag("Player"); 
 
 		healthCheck = caniWalk = false;
         animCheck2 = animCheck = false;
@@ -33,7 +33,7 @@ public class LionControlle : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		playerPosition = playerTransform.transform.position;
+		playerPosition = player.transform.position;
 
 
         if (Vector3.Distance(playerPosition, transform.position) < distance && caniWalk == false && animCheck2==false)
@@ -41,7 +41,7 @@ public class LionControlle : MonoBehaviour {
              if (showObj)
              {
                 showObj = false;
-                Invoke("Method2", 1f);
+                Invoke("ShowObjective", 1f);
              }
 
 
@@ -53,7 +53,7 @@ public class LionControlle : MonoBehaviour {
         {
            
             nav.Resume();
-            nav.SetDestination(playerTransform.transform.position);
+            nav.SetDestination(player.transform.position);
 
         }
 			
@@ -61,7 +61,7 @@ public class LionControlle : MonoBehaviour {
 		{
 			 anim.SetBool ("run", false);
 			 anim.SetBool ("attack", true);
-			 transform.LookAt(playerTransform.transform.position);
+			 transform.LookAt(player.transform.position);
 			 nav.Stop();
 			 caniWalk = false;
 			ReducePlayerHealth();
@@ -70,7 +70,6 @@ public class LionControlle : MonoBehaviour {
 		if(health < 1)
 		{
 			animCheck = true;
-             animCheck = true;
             caniWalk = false;
 			healthCheck =true;
 			anim.SetBool("run", false);
@@ -102,7 +101,7 @@ public class LionControlle : MonoBehaviour {
         GameObject.Find("Canvas").GetComponent<GameStates>().LevelFail();
     }
 
-    void Method2()
+    void ShowObjective()
     {
         GameObject.Find("Canvas").GetComponent<GamePlayButtons>().ObjectivePanel.SetActive(true);
     }
@@ -114,9 +113,9 @@ public class LionControlle : MonoBehaviour {
 
 	public void ReducePlayerHealth()
 	{
-		if(playerTransform.GetComponent<vThirdPersonMotor>() != null)
+		if(player.GetComponent<vThirdPersonMotor>() != null)
 		{
-            playerTransform.GetComponent<vThirdPersonMotor>().currentHealth -= doDamage * Time.deltaTime;
+            player.GetComponent<vThirdPersonMotor>().currentHealth -= doDamage * Time.deltaTime;
 
 		}
 	}
