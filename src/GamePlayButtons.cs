@@ -16,7 +16,6 @@ public class GamePlayButtons : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		AudioListener.volume = 1f;
-		AudioListener.volume = 1f;
 		if(GameManager.Instance.Sounds == 0)
 		{
 			AudioListener.volume = 0f;
