@@ -5,8 +5,8 @@ public class GameStates : MonoBehaviour {
 
 	public GameObject LevelCompPanel;
 	public GameObject LevelFailPanel;
-	int counter1 = 0;
-	int counter2 = 0;
+	int completed = 0;
+	int failed = 0;
 	// Use this for initialization
 	void Start () {
 	}
@@ -22,13 +22,13 @@ public class GameStates : MonoBehaviour {
 
 	public void LevelFail()
 	{
-		if(counter2==0)
+		if(failed==0)
 		{
 		LevelFailPanel.SetActive(true);
 		Handheld.Vibrate();
 		AudioListener.volume = 0f;
 		}
-		counter2 = 1;
+		failed = 1;
 	}
 
 	IEnumerator Waittocomplete()
@@ -37,14 +37,14 @@ public class GameStates : MonoBehaviour {
 		GameObject.FindWithTag("Player").GetComponent<Rigidbody>().isKinematic = true;
 		LevelCompPanel.SetActive(true);
 		AudioListener.volume = 0f;
-		if(counter1==0)
+		if(completed==0)
 		{
 			Handheld.Vibrate();
 			if((Application.loadedLevelName != "Level10") && (PlayerPrefs.GetInt("opl")<Application.loadedLevel))
 			{
 				PlayerPrefs.SetInt("opl",Application.loadedLevel);
 			}
-			counter1 = 1;
+			completed = 1;
 		}
 	}
 }
