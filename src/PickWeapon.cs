@@ -23,9 +23,9 @@ public class PickWeapon : MonoBehaviour {
 		}
 	}
 
-	public void OnTriggerExit(Collider trag)
+	public void OnTriggerExit(Collider trig)
 	{
-		if(trag.gameObject.transform.root.tag == "Player")
+		if(trig.gameObject.transform.root.tag == "Player")
 		{
             
 			print("Chal Bhaag Ja");

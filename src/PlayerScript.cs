@@ -44,9 +44,9 @@ public class PlayerScript : MonoBehaviour {
 				TaskMaterial.SetActive (false);
 	}
 
-	public void OnTriggerEnter(Collider trag) {
+	public void OnTriggerEnter(Collider trig) {
 
-		if(trag.gameObject.tag == "FoodTake")
+		if(trig.gameObject.tag == "FoodTake")
 		{
 			print ("Khana Kha");
 			GameObject.Find ("InventoryPickSound").GetComponent<AudioSource>().Play();
@@ -54,27 +54,27 @@ public class PlayerScript : MonoBehaviour {
 			// Image.fillAmount is clamped to 0..1, so three pickups take an empty bar to 0.9 and a
 			// fourth stops at 1.
 			FoodBar.fillAmount += 0.3f;
-			Destroy(trag.gameObject);
+			Destroy(trig.gameObject);
 			// Each pickup queues its own hide, so a second pickup within the second can hide the
 			// popup early.
 			Invoke("DestroyFoodImageText", 1f);
 		}
-		if (trag.gameObject.tag == "StaminaTake") 
+		if (trig.gameObject.tag == "StaminaTake") 
 		{
 			print ("Honsla Le");
 			GameObject.Find ("InventoryPickSound").GetComponent<AudioSource>().Play();
 			StaminaTextImage.SetActive(true);
 			gameObject.GetComponent<vThirdPersonMotor>().currentStamina += 20;
-			Destroy (trag.gameObject);
+			Destroy (trig.gameObject);
 			Invoke ("DestroyStaminaImageText", 1f);
 		}
-		if(trag.gameObject.tag == "WaterTake")
+		if(trig.gameObject.tag == "WaterTake")
 		{
 			print ("Paani Pee");
 			GameObject.Find ("InventoryPickSound").GetComponent<AudioSource>().Play();
 			WaterTextImage.SetActive(true);
 			WaterBar.fillAmount += 0.3f;
-			Destroy(trag.gameObject);
+			Destroy(trig.gameObject);
 			Invoke("DestroyWaterImageText", 1f);
 			// Only in level 3 does a water pickup also count as a task.
 			if(Application.loadedLevel == 3)
@@ -82,46 +82,46 @@ public class PlayerScript : MonoBehaviour {
 				GameObject.Find("Canvas").GetComponent<TaskCounter>().CompTask();
 			}
 		}
-		if (trag.gameObject.tag == "HealthTake") 
+		if (trig.gameObject.tag == "HealthTake") 
 		{
 			print ("Takat Kha");
 			GameObject.Find ("InventoryPickSound").GetComponent<AudioSource>().Play();
 			HealthTextImage.SetActive (true);
 			gameObject.GetComponent<vThirdPersonMotor>().currentHealth += 20;
-			Destroy (trag.gameObject);
+			Destroy (trig.gameObject);
 			Invoke ("DestroyHealthImageText", 1f);
 		}
-		if (trag.gameObject.tag == "TreePoint") {
+		if (trig.gameObject.tag == "TreePoint") {
 			// Turning off the collider stops this point from triggering again; the map marker is
 			// removed with it.
-			trag.gameObject.GetComponent<BoxCollider> ().enabled = false;
-			Destroy(trag.gameObject.GetComponent<MapMarker>());
+			trig.gameObject.GetComponent<BoxCollider> ().enabled = false;
+			Destroy(trig.gameObject.GetComponent<MapMarker>());
 		}
-		if (trag.gameObject.tag == "RockPoint") {
-			trag.gameObject.GetComponent<SphereCollider> ().enabled = false;
-			Destroy(trag.gameObject.GetComponent<MapMarker>());
+		if (trig.gameObject.tag == "RockPoint") {
+			trig.gameObject.GetComponent<SphereCollider> ().enabled = false;
+			Destroy(trig.gameObject.GetComponent<MapMarker>());
 		}
-		if (trag.gameObject.tag == "Cloth") {
-			trag.gameObject.GetComponent<Renderer>().enabled = false;
-			trag.gameObject.GetComponent<CapsuleCollider>().enabled = false;
-			Destroy(trag.gameObject.GetComponent<MapMarker>());
+		if (trig.gameObject.tag == "Cloth") {
+			trig.gameObject.GetComponent<Renderer>().enabled = false;
+			trig.gameObject.GetComponent<CapsuleCollider>().enabled = false;
+			Destroy(trig.gameObject.GetComponent<MapMarker>());
 			// Expects at least one child; GetChild(0) throws on an object without children.
-			Destroy(trag.gameObject.transform.GetChild(0).gameObject);
+			Destroy(trig.gameObject.transform.GetChild(0).gameObject);
 			GameObject.Find ("InventoryPickSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("Canvas").GetComponent<TaskCounter>().CompTask();
 		}
-		if (trag.gameObject.tag == "CampPoint") {
-			trag.gameObject.GetComponent<Renderer>().enabled = false;
-			trag.gameObject.GetComponent<CapsuleCollider>().enabled = false;
-			Destroy(trag.gameObject.GetComponent<MapMarker>());
+		if (trig.gameObject.tag == "CampPoint") {
+			trig.gameObject.GetComponent<Renderer>().enabled = false;
+			trig.gameObject.GetComponent<CapsuleCollider>().enabled = false;
+			Destroy(trig.gameObject.GetComponent<MapMarker>());
 			// The camp panel opens two seconds after the point is reached.
 			Invoke("Camp",2f);
 		}
-		if (trag.gameObject.tag == "CollectMaterial") {
-			trag.gameObject.GetComponent<Renderer>().enabled = false;
-			trag.gameObject.GetComponent<CapsuleCollider>().enabled = false;
-			Destroy(trag.gameObject.GetComponent<MapMarker>());
-			Destroy(trag.gameObject.transform.GetChild(0).gameObject);
+		if (trig.gameObject.tag == "CollectMaterial") {
+			trig.gameObject.GetComponent<Renderer>().enabled = false;
+			trig.gameObject.GetComponent<CapsuleCollider>().enabled = false;
+			Destroy(trig.gameObject.GetComponent<MapMarker>());
+			Destroy(trig.gameObject.transform.GetChild(0).gameObject);
 			GameObject.Find ("InventoryPickSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("Canvas").GetComponent<TaskCounter>().CompTask();
 
