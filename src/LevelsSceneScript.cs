@@ -29,8 +29,8 @@ public class LevelsSceneScript : MonoBehaviour {
 
 		AudioListener.volume = 1f;
 
-		int x = PlayerPrefs.GetInt("opl");
-		for(int i = 0; i<=x; i++)
+		int passed = PlayerPrefs.GetInt("opl");
+		for(int i = 0; i<=passed; i++)
 		{
 			levels[i].GetComponent<Button>().interactable = true;
 		    levels[i].transform.FindChild("Lock").GetComponent<Image>().enabled = false;
